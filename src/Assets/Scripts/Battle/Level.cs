@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Level : MonoBehaviour
 {
@@ -41,6 +42,11 @@ public class Level : MonoBehaviour
             MusicPlayer.Instance.Play();
             Destroy (gameObject);
         }
+    }
+
+    protected virtual IEnumerator StartLevel()
+    {
+        yield break;
     }
 
     protected Enemy LoadEnemy(int enemyLevel, Vector3 position, Quaternion rotation)

@@ -31,7 +31,7 @@ public class PlayerAttack : MonoBehaviour
 
 	void Update()
 	{
-		if (Game.Instance.State == Game.GameState.Play)
+		if (Game.Instance.State == Game.GameState.Game)
 		{
 			if (!anim.isPlaying)
 				anim.CrossFade("Idle");
