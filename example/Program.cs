@@ -1,5 +1,6 @@
 // The host's part: registers the prefabs and scenes, loads the first scene, then runs the typed commands on
-// standard input, one a line, until the input ends or the game quits. Every command runs at least one frame.
+// standard input, one a line, until the input ends or the game quits. Every command runs at least one frame;
+// click and show run theirs first, so that a scene loaded by the command before has started.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,12 +50,12 @@ public static class Host
                 Swipe(argument);
                 return;
             case "show":
+                Engine.Frame();
                 Console.WriteLine("scene " + Application.loadedLevelName);
                 foreach (GameObject go in GameObject.FindObjectsOfType<GameObject>())
                 {
                     if (go.transform.parent == null) Show(go.transform, "");
                 }
-                Engine.Frame();
                 return;
         }
         Console.WriteLine("unknown command: " + line);
@@ -62,6 +63,7 @@ public static class Host
 
     static void Click(string name, int number)
     {
+        Engine.Frame();
         List<KeyValuePair<GameObject, Action<int>>> presses;
         if (!Scenes.buttons.TryGetValue(name, out presses))
         {

@@ -185,9 +185,9 @@ public class BattleTests
         Game game = Start();
         Play.Run("wait 4");
         Enemy enemy = Play.Enemies()[0];
+        Play.Run("click Pause");
         Vector3 place = enemy.transform.position;
-
-        Play.Run("click Pause", "wait 2");
+        Play.Run("wait 2");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(game.screenPause.activeSelf);
         Assert.Equal(place, enemy.transform.position);
