@@ -137,11 +137,6 @@ public static class Scenes
         return trigger;
     }
 
-    static Animation Animated(GameObject go)
-    {
-        return go.AddComponent<Animation>();
-    }
-
     // Scenes //////////////////////////////////////////////////
 
     static void BuildMenu()
@@ -189,7 +184,7 @@ public static class Scenes
 
         GameObject hero = Child(towerObject, "Hero", new Vector3(0f, 6f, 0f));
         game.player = hero.AddComponent<PlayerAttack>();
-        game.player.anim = Animated(hero);
+        game.player.anim = hero.AddComponent<Animation>();
         game.player.rightHand = Child(hero, "RightHand", new Vector3(0.5f, 7.5f, 0f)).transform;
         game.player.arrowPrefab = arrowPrefab;
         game.player.attackDelay = 0.5f;
@@ -217,7 +212,7 @@ public static class Scenes
             GameObject archerObject = Child(wallObject, "Archer", place + Vector3.up * 3f);
             Archer archer = archerObject.AddComponent<Archer>();
             archer.trigger = Trigger(archerObject, 0f);
-            archer.anim = Animated(archerObject);
+            archer.anim = archerObject.AddComponent<Animation>();
             archer.rightHand = Child(archerObject, "RightHand", place + Vector3.up * 4.5f).transform;
             archer.arrowPrefab = arrowPrefab;
             archer.attackDistance = 25f;
@@ -238,7 +233,7 @@ public static class Scenes
             GameObject catapultObject = Child(null, "Catapult" + (i + 1), place);
             Catapult catapult = catapultObject.AddComponent<Catapult>();
             catapult.trigger = Trigger(catapultObject, 0f);
-            catapult.anim = Animated(catapultObject);
+            catapult.anim = catapultObject.AddComponent<Animation>();
             catapult.bombPlace = Child(catapultObject, "BombPlace", place + Vector3.up * 2f).transform;
             catapult.bombPrefab = bombPrefab;
             catapult.attackDistance = 45f;
