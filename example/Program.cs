@@ -32,6 +32,7 @@ public static class Host
         if (words.Length == 0) return;
         string argument = words.Length > 1 ? words[1] : "";
         float seconds;
+        int number = 0;
         switch (words[0])
         {
             case "wait":
@@ -39,7 +40,8 @@ public static class Host
                 Engine.Run(seconds);
                 return;
             case "click":
-                Click(argument, words.Length > 2 ? int.Parse(words[2]) : 0);
+                if (words.Length > 2 && !int.TryParse(words[2], out number)) break;
+                Click(argument, number);
                 return;
             case "key":
                 if (argument != "Escape") break;

@@ -256,7 +256,7 @@ public static class Scenes
 
     static void BuildLevelMenu()
     {
-        var manager = new GameObject("LevelMenu").AddComponent<gMenuManager>();
+        var manager = new GameObject("LevelMenu").AddComponent<MenuGameController>();
         manager.screenMenu = new GameObject("ScreenMenu");
         manager.screenLevels = Hidden("ScreenLevels");
         Button(manager.screenMenu, "Levels", n =>
@@ -284,8 +284,8 @@ public static class Scenes
 
     static void BuildLevelGame()
     {
-        var manager = new GameObject("GameManager").AddComponent<gGameManager>();
-        manager.playerInfo = new gGameManager.PlayerInfo();
+        var manager = new GameObject("GameManager").AddComponent<GameManager>();
+        manager.playerInfo = new GameManager.PlayerInfo();
         manager.screenGame = new GameObject("ScreenGame");
         manager.screenPause = Hidden("ScreenPause");
         manager.screenWin = Hidden("ScreenWin");

@@ -127,20 +127,20 @@ public class Level01 : Level
 		while (Enemy.enemyCount > 0) yield return null;
 
 		Debug.Log("BOSS :3");
-		LoadEnemy(3, spawnPointRight.position - 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position + 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointLeft.rotation);
+		LoadEnemy(3, spawnPointRight.position - 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position + 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointRight.rotation);
 		yield return new WaitForSeconds(2);
-		LoadEnemy(2, spawnPointRight.position - 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(2, spawnPointRight.position + 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointLeft.rotation);
+		LoadEnemy(2, spawnPointRight.position - 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(2, spawnPointRight.position + 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointRight.rotation);
 		yield return new WaitForSeconds(2);
-		LoadEnemy(3, spawnPointRight.position - 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position + 4 * Vector3.right, spawnPointLeft.rotation);
-		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointLeft.rotation);
+		LoadEnemy(3, spawnPointRight.position - 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position - 12 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position + 4 * Vector3.right, spawnPointRight.rotation);
+		LoadEnemy(3, spawnPointRight.position + 12 * Vector3.right, spawnPointRight.rotation);
 		yield return new WaitForSeconds(1);
 		
 		allEnemies = true;

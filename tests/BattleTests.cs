@@ -36,6 +36,13 @@ public class BattleTests
         Assert.True(Vector3.Distance(Nearest(spawn).transform.position, spawn) < 1f);
         Assert.Null(GameObject.Find("BigLabel"));
         Assert.Equal("Level 2", Play.Find<UnityEngine.UI.Text>("SmallLabel").text);
+
+        for (int i = 0; i < 10000 && GameObject.Find("Enemy_03(Clone)") == null; i++)
+        {
+            foreach (Enemy enemy in Play.Enemies()) enemy.Hit(100000);
+            Engine.Frame();
+        }
+        Assert.All(Play.Enemies(), enemy => Assert.Equal(game.spawnPointRight.rotation, enemy.transform.rotation));
     }
 
     [Fact]

@@ -65,17 +65,22 @@ public class LevelSelectTests
         Play.Run("click Level2", "click Win 1", "click Menu", "wait 0.1");
         Assert.NotNull(GameObject.Find("ScreenMenu"));
         Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
+
+        Play.Run("click Levels", "click Level1", "click Win 1");
+        Assert.Equal(GameManager.GameState.Win, GameManager.Instance.GetGameState());
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
     }
 
     [Fact]
     public void PausePlayAndLoseShowTheirScreensAndStopOrRestartTime()
     {
         Play.Start("game");
-        Assert.Equal(1, Play.Find<gGameManager>("GameManager").playerInfo.currentLevel);
+        Assert.Equal(1, Play.Find<GameManager>("GameManager").playerInfo.currentLevel);
         Play.Run("click Pause");
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(GameObject.Find("ScreenPause"));
         Assert.Null(GameObject.Find("ScreenGame"));
+        Assert.Equal(GameManager.GameState.Pause, GameManager.Instance.GetGameState());
 
         Play.Run("click Play");
         Assert.Equal(1f, Time.timeScale);
@@ -85,11 +90,12 @@ public class LevelSelectTests
         Play.Run("click Lose");
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(GameObject.Find("ScreenLose"));
-        gGameManager lost = Play.Find<gGameManager>("GameManager");
+        Assert.Equal(GameManager.GameState.Lose, GameManager.Instance.GetGameState());
+        GameManager lost = Play.Find<GameManager>("GameManager");
         Play.Run("click Restart", "wait 0.1");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("game", Application.loadedLevelName);
-        Assert.NotSame(lost, Play.Find<gGameManager>("GameManager"));
+        Assert.NotSame(lost, Play.Find<GameManager>("GameManager"));
         Assert.Null(GameObject.Find("ScreenLose"));
     }
 }

@@ -70,7 +70,7 @@ public class Level09 : Level {
 		LoadEnemy(4, spawnPointRight.position + 9*Vector3.right, spawnPointRight.rotation);
 		LoadEnemy(4, spawnPointRight.position + 15*Vector3.right - 5*Vector3.forward, spawnPointRight.rotation);
 		LoadEnemy(4, spawnPointRight.position + 3*Vector3.right - 5*Vector3.forward, spawnPointRight.rotation);
-		LoadEnemy(4, spawnPointRight.position + 9*Vector3.right - 8*Vector3.forward, spawnPointRight.rotation);
+		LoadEnemy(4, spawnPointRight.position + 9*Vector3.right - 10*Vector3.forward, spawnPointRight.rotation);
 		LoadEnemy(7, spawnPointRight.position + 9*Vector3.right - 5*Vector3.forward, spawnPointRight.rotation);
 
 		LoadEnemy(4, spawnPointLeft.position - 9*Vector3.right, spawnPointLeft.rotation);
@@ -134,7 +134,7 @@ public class Level09 : Level {
 		LoadEnemy(8, spawnPointLeft.position - 10*Vector3.right + 5*Vector3.forward, spawnPointLeft.rotation);
 		LoadEnemy(8, spawnPointLeft.position + 10*Vector3.right + 5*Vector3.forward, spawnPointLeft.rotation);
 
-		LoadEnemy(8, spawnPointRight.position, spawnPointLeft.rotation);
+		LoadEnemy(8, spawnPointRight.position, spawnPointRight.rotation);
 		LoadEnemy(8, spawnPointRight.position - 10*Vector3.right - 5*Vector3.forward, spawnPointRight.rotation);
 		LoadEnemy(8, spawnPointRight.position + 10*Vector3.right - 5*Vector3.forward, spawnPointRight.rotation);
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 
-public class gGameManager : MonoBehaviour {
+public class GameManager : MonoBehaviour {
 	public GameObject screenGame;
 	public GameObject screenPause;
 	public GameObject screenWin;
@@ -10,7 +10,7 @@ public class gGameManager : MonoBehaviour {
 	public Sprite[] starsSprite;
 	public Image[] starsImg;
 	
-	private gGameManager _instance;
+	private static GameManager _instance;
 	private GameState gameState;
 	
 	public enum GameState
@@ -36,7 +36,7 @@ public class gGameManager : MonoBehaviour {
 		_instance = this;
 	}
 	
-	public gGameManager Instance
+	public static GameManager Instance
 	{
 		get
 		{
@@ -114,7 +114,8 @@ public class gGameManager : MonoBehaviour {
 			Debug.LogError("save more stars");
 		}
 		
-		PlayerPrefs.SetInt("lvl" + (playerInfo.currentLevel + 1).ToString(), 0);
+		if(!PlayerPrefs.HasKey("lvl" + (playerInfo.currentLevel + 1).ToString()))
+			PlayerPrefs.SetInt("lvl" + (playerInfo.currentLevel + 1).ToString(), 0);
 		
 		SetGameState(GameState.Win);
 	}
@@ -131,6 +132,7 @@ public class gGameManager : MonoBehaviour {
 	
 	public void SetGameState(GameState newGameState)
 	{
+		gameState = newGameState;
 		switch (newGameState)
 		{
 			case GameState.Play:

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class gMenuManager : MonoBehaviour {
+public class MenuGameController : MonoBehaviour {
 
 	public GameObject screenMenu;
 	public GameObject screenLevels;

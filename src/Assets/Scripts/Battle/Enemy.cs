@@ -141,7 +141,7 @@ public class Enemy : MonoBehaviour
 
                     Vector3 pos = towerTForm.position;
                     
-                    for(int i = 0; i < route.Count; i++)
+                    while(route.Count > 0)
                     { 
                         float t = Vector3.Distance(route[0], transform.position);
                         if (t < nextPointDistance)
