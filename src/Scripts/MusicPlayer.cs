@@ -10,8 +10,8 @@ public class MusicPlayer : MonoBehaviour {
 		{
 			if (instance == null)
 			{
-				GameObject t1 = (GameObject)Instantiate(Resources.Load("MusicPlayer"));
-				instance = t1.GetComponent<MusicPlayer>();
+				GameObject musicPlayerObject = (GameObject)Instantiate(Resources.Load("MusicPlayer"));
+				instance = musicPlayerObject.GetComponent<MusicPlayer>();
 			}
 			
 			return instance;

@@ -185,6 +185,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class WaitForSeconds
     {
         internal float seconds;

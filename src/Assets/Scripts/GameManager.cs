@@ -107,8 +107,8 @@ public class GameManager : MonoBehaviour {
 		
 		Debug.Log(stars);
 		
-		int cLevel = PlayerPrefs.GetInt("lvl" + playerInfo.currentLevel.ToString(), -1);
-		if(stars > cLevel)
+		int savedStars = PlayerPrefs.GetInt("lvl" + playerInfo.currentLevel.ToString(), -1);
+		if(stars > savedStars)
 		{
 			PlayerPrefs.SetInt("lvl" + playerInfo.currentLevel.ToString(), stars);
 			Debug.LogError("save more stars");

@@ -26,8 +26,8 @@ public class MenuGameController : MonoBehaviour {
 
 	private void InitScreen()
 	{
-		int gameEnd = PlayerPrefs.GetInt("levelScreen", 0);
-		if(gameEnd > 0)
+		int levelScreen = PlayerPrefs.GetInt("levelScreen", 0);
+		if(levelScreen > 0)
 		{
 			screenMenu.SetActive(false);
 			screenLevels.SetActive(true);

@@ -30,8 +30,7 @@ public class Tower : MonoBehaviour {
 		}
 		else
 			SoundPlayer.Instance.PlayWallHit();
-		float amoutOfHealth = (float)health / (float)maxHealth;
-		healthBar.fillAmount = amoutOfHealth;
+		healthBar.fillAmount = (float)health / maxHealth;
 	}
 
 }

@@ -91,7 +91,7 @@ public class Game : MonoBehaviour
 
     void Start() 
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         //Апгрейди
         heroUpgradeButton.level = heroLvl;
